@@ -54,6 +54,24 @@ namespace Pong
             GS_LOADING
         };
 
+        /// <summary>
+        /// Values of iDifficulty.
+        /// </summary>
+        public enum                 LEVEL_DIFFICULTY
+        {
+            LEVEL_EASY,
+            LEVEL_MEDIUM,
+            LEVEL_HARD
+        };
+
+        /// <summary>
+        /// Index into fAlpha that effects fade with: the screen's fade.
+        /// </summary>
+        public enum                 FADE
+        {
+            F_WHITE = STAGE_1_ALPHA
+        };
+
         GraphicsDeviceManager       graphics;
         SpriteBatch                 spriteBatch;
         Texture2D[]                 Background;
@@ -212,6 +230,8 @@ namespace Pong
             // Fixed step of 1/60 s regardless of the real elapsed time, so the game runs slower on
             // frames that take longer.
             fTimeDelta = .016666668f;
+
+            Sound.Update();
 
             // While the window is inactive, all game, menu and rumble timers freeze, but
             // components still update.

@@ -93,6 +93,14 @@ namespace Pong {
         /// </summary>
         public const int EFFECTS_NUM = 13;
 
+        /// <summary>
+        /// The effects a ball's elimination creates; cEffect lets them drift down.
+        /// </summary>
+        public enum EFFECT {
+            ET_BALL_ELIMINATED = EFFECTS_BALLEXPLOSION,
+            ET_BALL_ELIMINATED2 = EFFECTS_EXPLOSION
+        }
+
         cEffect[] Effect = new cEffect[MAX_EFFECTS];
 
         public cEffectManager() {

@@ -27,7 +27,7 @@ namespace Pong {
             this.Items = items;
             sTitleText = "Sign In";
             // Centres the title using its measured width in Font0.
-            vTitlePosition.X = (Game1.SCREENWIDTH / 2) - (Program.game.Font0.MeasureString(sTitleText).X / 2);
+            vTitlePosition.X = (Game1.SCREEN_WIDTH / 2) - (Program.game.Font0.MeasureString(sTitleText).X / 2);
             vTitlePosition.Y = 72;
         }
        
@@ -74,9 +74,9 @@ namespace Pong {
                     if (cPlayer.iControllerIndex[0] != -1 && cPlayer.iControllerIndex[1] != -1) {
                         Program.game.GameState = Game1.GAMESTATE.GS_COOPERATIVE;
                         int iLevel = 0;
-                        // Difficulty picks the starting level: 0 starts at level 0, 1 at level 5
-                        // and 2 at level 55. Any other value falls back to 0.
-                        if (Program.game.iDifficulty == 1) iLevel = 5;
+                        // Difficulty picks the starting level as arcade mode does: 0 starts at
+                        // level 0, 1 at level 30 and 2 at level 55. Any other value falls back to 0.
+                        if (Program.game.iDifficulty == 1) iLevel = cMenuItem.MED_LEVEL;
                         else if (Program.game.iDifficulty == 2) iLevel = 55;
 
                        cLevel.SetupLevel(iLevel, Program.game.GameState, false);
@@ -152,7 +152,7 @@ namespace Pong {
         public override void Draw(SpriteBatch _Drawer) {
             _Drawer.DrawString(Program.game.Font0, sTitleText, vTitlePosition, Color.White);
             Vector2 vTextPos = Vector2.Zero;
-            vTextPos.X = (Game1.SCREENWIDTH / 2) - (Program.game.Font0.MeasureString(sPlayer1).X / 2);
+            vTextPos.X = (Game1.SCREEN_WIDTH / 2) - (Program.game.Font0.MeasureString(sPlayer1).X / 2);
             vTextPos.Y = 200;
             // Seated players are shown in yellow. The check compares against the placeholder text,
             // so that string must match the one set in Initalize and on leave.
@@ -160,7 +160,7 @@ namespace Pong {
                 _Drawer.DrawString(Program.game.Font0, sPlayer1, vTextPos, Color.White);
             else
                 _Drawer.DrawString(Program.game.Font0, sPlayer1, vTextPos, Color.Yellow);
-            vTextPos.X = (Game1.SCREENWIDTH / 2) - (Program.game.Font0.MeasureString(sPlayer2).X / 2);
+            vTextPos.X = (Game1.SCREEN_WIDTH / 2) - (Program.game.Font0.MeasureString(sPlayer2).X / 2);
             vTextPos.Y += 100;
             if (sPlayer2 == "Waiting for Player")
                 _Drawer.DrawString(Program.game.Font0, sPlayer2, vTextPos, Color.White);

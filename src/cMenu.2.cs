@@ -52,6 +52,21 @@ namespace Pong
         /// </summary>
         static card[] TitleCards = new card[ NUMTITLECARDS ];
 
+        /// <summary>
+        /// Index of each page in Screens, in its order.
+        /// </summary>
+        public enum SCREENS
+        {
+            S_TITLE,
+            S_PAUSED,
+            S_CREDITS,
+            S_START,
+            S_COOPERATIVE,
+            S_MULTIPLAYER,
+            S_OPTIONS,
+            S_MULTOPTIONS
+        }
+
         public cMenuScreen[] Screens;
 
         private int iCurrentScreen;
@@ -154,7 +169,7 @@ namespace Pong
             }
 
             // Play our game:
-            if ( Program.game.GameState == Game1.GAMESTATE.GS_TITLE )
+            if ( Program.game.GameState == Game1.GAMESTATE.GS_MENU )
             {
                 // From the title state the title music is started only if none is playing; from
                 // other states it is always restarted.

@@ -70,7 +70,7 @@ namespace Pong
 
         public void Update(float _GameTime)
         {
-            if (cLevel.ScratchLevelData.PlayerInfo[iIndex] == cLevel.PLAYERTYPE.PT_EMPTY)
+            if (cLevel.ScratchLevelData.PlayerInfo[iIndex] == cLevel.PLAYERTYPE.PT_NONE)
                 return;
 
             float fInput = GetInputBasedOnType(iIndex, cLevel.ScratchLevelData.PlayerInfo[iIndex]);
@@ -148,7 +148,7 @@ namespace Pong
 
         public void Draw(SpriteBatch _Drawer)
         {
-            if (cLevel.ScratchLevelData.PlayerInfo[iIndex] == cLevel.PLAYERTYPE.PT_EMPTY)
+            if (cLevel.ScratchLevelData.PlayerInfo[iIndex] == cLevel.PLAYERTYPE.PT_NONE)
                 return;
 
             // Team colours start at ColDefs index 2, so team 0 uses entry 2 and team 1 entry 3.
@@ -387,11 +387,11 @@ namespace Pong
             // discover ball approaching direction..
             if (fSpeed > 0.0f)
             {
-                // Scales the normal by bat speed magnitude; when the bat is still it becomes zero
-                // and Normalize yields NaN.
+                // Scales the normal by bat speed magnitude; a still bat leaves it as it is, so the
+                // ball goes back along the normal.
                 _vN *= fSpeed;
             }
-            else
+            else if (fSpeed < 0.0f)
             {
                 _vN *= -fSpeed;
             }

@@ -250,7 +250,7 @@ namespace Pong
             iScored++;
             // Points are always counted; only the point-based win condition can end the level
             // here, and only a human team (or anyone in multiplayer) can trigger it.
-            if ( cLevel.ScratchLevelData.iWinCondition == cLevel.WINCONDITIONTYPES.WC_REACHPOINTS )
+            if ( cLevel.ScratchLevelData.iWinCondition == cLevel.WINTYPES.WT_SCOREX )
             {
                 // Get out only if winning by points.
                 // If winning some other way, we have to make

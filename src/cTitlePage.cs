@@ -21,11 +21,11 @@ namespace Pong {
 
             cMenuItem[] items = new cMenuItem[]
             {
-                new cMenuItem("Arcade Mode",  new Vector2(Game1.SCREENWIDTH/2,340), cMenuItem.MENUEVENT.ME_STARTSINGLEPLAYERGAME,cMenuItem.MENUEVENT.ME_NONE, 0),
-                new cMenuItem("Multiplayer",  new Vector2(Game1.SCREENWIDTH/2,400), cMenuItem.MENUEVENT.ME_GOTOMULTIPLAYERPAGE,cMenuItem.MENUEVENT.ME_NONE, 0),
-                new cMenuItem("Options",  new Vector2(Game1.SCREENWIDTH/2,460), cMenuItem.MENUEVENT.ME_GOTOOPTIONSPAGE,cMenuItem.MENUEVENT.ME_NONE, 0),
-                new cMenuItem("Credits",  new Vector2(Game1.SCREENWIDTH/2,530), cMenuItem.MENUEVENT.ME_GOTOCREDITSPAGE,cMenuItem.MENUEVENT.ME_NONE, 0),
-                new cMenuItem("Quit",  new Vector2(Game1.SCREENWIDTH/2,590), cMenuItem.MENUEVENT.ME_QUIT2XNA,cMenuItem.MENUEVENT.ME_NONE, 0),
+                new cMenuItem("Arcade Mode",  new Vector2(Game1.SCREEN_WIDTH/2,340), cMenuItem.MENUEVENT.ME_STARTSINGLEPLAYERGAME,cMenuItem.MENUEVENT.ME_NONE, 0),
+                new cMenuItem("Multiplayer",  new Vector2(Game1.SCREEN_WIDTH/2,400), cMenuItem.MENUEVENT.ME_GOTOMULTIPLAYERPAGE,cMenuItem.MENUEVENT.ME_NONE, 0),
+                new cMenuItem("Options",  new Vector2(Game1.SCREEN_WIDTH/2,460), cMenuItem.MENUEVENT.ME_GOTOOPTIONSPAGE,cMenuItem.MENUEVENT.ME_NONE, 0),
+                new cMenuItem("Credits",  new Vector2(Game1.SCREEN_WIDTH/2,530), cMenuItem.MENUEVENT.ME_GOTOCREDITSPAGE,cMenuItem.MENUEVENT.ME_NONE, 0),
+                new cMenuItem("Quit",  new Vector2(Game1.SCREEN_WIDTH/2,590), cMenuItem.MENUEVENT.ME_QUIT2XNA,cMenuItem.MENUEVENT.ME_NONE, 0),
                
 
             };

@@ -635,9 +635,9 @@ namespace Pong
             bool bFlipY = false;
 
             int iLeft = (int)Math.Floor((_Ball.vPosition.X - GRID_X) / CELL_SIZE);
-            int iRight = (int)Math.Floor((_Ball.vPosition.X + cBall.SIZE - 1 - GRID_X) / CELL_SIZE);
+            int iRight = (int)Math.Ceiling((_Ball.vPosition.X + cBall.SIZE - GRID_X) / CELL_SIZE) - 1;
             int iTop = (int)Math.Floor((_Ball.vPosition.Y - GRID_Y) / CELL_SIZE);
-            int iBottom = (int)Math.Floor((_Ball.vPosition.Y + cBall.SIZE - 1 - GRID_Y) / CELL_SIZE);
+            int iBottom = (int)Math.Ceiling((_Ball.vPosition.Y + cBall.SIZE - GRID_Y) / CELL_SIZE) - 1;
 
             for (int y = Math.Max(iTop, 0); y <= Math.Min(iBottom, GRID_HEIGHT - 1); y++)
             {

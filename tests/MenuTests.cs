@@ -107,7 +107,7 @@ namespace Pong.Tests
             ProcessStartInfo Start = new ProcessStartInfo("dotnet", "Pong.dll") { WorkingDirectory = Path.GetDirectoryName(typeof(Game1).Assembly.Location) };
             using (Process Game = Process.Start(Start))
             {
-                Thread.Sleep(6000);
+                Thread.Sleep(8000);
                 Assert.False(Game.HasExited);
                 string sWindow = Run("xdotool", "search --sync --pid " + Game.Id).Split('\n')[0];
                 Run("xdotool", "windowfocus --sync " + sWindow);

@@ -89,8 +89,6 @@ namespace Pong
                 if (bcontinue)
                     return false;
 
-                cLevel.iExtraBallCount++;
-
                 iReactionTime = 0;
 
                 vDestPos = Program.game.Ball[0].vPosition;
@@ -108,6 +106,10 @@ namespace Pong
                         return false; //cannot place
                 }
             }
+
+            // The chance is taken only once the extra ball is sure to be placed.
+            if (_which == EXTRABALL)
+                cLevel.iExtraBallCount++;
 
             bActive = true;
             vPosition = _pos;
@@ -518,8 +520,8 @@ namespace Pong
                 if (angle <= 34 && angle > 12) iCurFrame = 7;
 
 
-                // A large iCurTime makes the next increment cross an animation step, so the new
-                // frame shows at once.
+                // With the look-at-ball alien's animation speed of 99, the step from 99 to 100
+                // crosses no animation step, so the chosen facing stays shown.
                 iCurTime = 99; //force update
             }
 

@@ -40,7 +40,7 @@ namespace Pong
         public GAMESTATE State;
         FADESTATE FadeState;
         KeyboardState OldInput2;
-        GamePadState OldInput;
+        GamePadState[] OldInput = new GamePadState[4];
         float fTimer;
 
         string sOption1;
@@ -253,7 +253,7 @@ namespace Pong
                 NewInput2 = Keyboard.GetState();
                 if (State == GAMESTATE.GS_PLAYING)
                 {
-                    if ((NewInput.Buttons.Start == ButtonState.Pressed && OldInput.Buttons.Start != ButtonState.Pressed)
+                    if ((NewInput.Buttons.Start == ButtonState.Pressed && OldInput[k].Buttons.Start != ButtonState.Pressed)
                         || (NewInput2.IsKeyDown(Keys.Pause) && !OldInput2.IsKeyDown(Keys.Pause)))
                     {
                         Sound.PlayCue(Sounds.MENUNEWPAGE);
@@ -268,7 +268,7 @@ namespace Pong
                 }
                 else if (State == GAMESTATE.GS_ENDMULTI)
                 {
-                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput.Buttons.A != ButtonState.Pressed)
+                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput[k].Buttons.A != ButtonState.Pressed)
                         || (NewInput2.IsKeyDown(Keys.Enter) && !OldInput2.IsKeyDown(Keys.Enter)))
                     {
                         // In team matches the sound bank is reopened before the next level is set
@@ -283,13 +283,13 @@ namespace Pong
                     else
                     if (Guide.IsTrialMode)
                     {
-                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput.Buttons.Y != ButtonState.Pressed)
+                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput[k].Buttons.Y != ButtonState.Pressed)
                             Program.game.MarketplaceShow(k);
                     }
                 }
                 else if (State == GAMESTATE.GS_ENDLEVEL)
                 {
-                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput.Buttons.A != ButtonState.Pressed)
+                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput[k].Buttons.A != ButtonState.Pressed)
                         || (NewInput2.IsKeyDown(Keys.Enter) && !OldInput2.IsKeyDown(Keys.Enter)))
                     {
                         cLevel.SetupLevel(cLevel.iLevel, Program.game.GameState,false);
@@ -299,13 +299,13 @@ namespace Pong
                     else
                     if (Guide.IsTrialMode)
                     {
-                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput.Buttons.Y != ButtonState.Pressed)
+                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput[k].Buttons.Y != ButtonState.Pressed)
                             Program.game.MarketplaceShow(k);
                     }
                 }
                 else if(State==GAMESTATE.GS_ENDSUPERLEVEL)
                 {
-                    if((NewInput.Buttons.A==ButtonState.Pressed && OldInput.Buttons.A!=ButtonState.Pressed)
+                    if((NewInput.Buttons.A==ButtonState.Pressed && OldInput[k].Buttons.A!=ButtonState.Pressed)
                         || (NewInput2.IsKeyDown(Keys.Enter) && !OldInput2.IsKeyDown(Keys.Enter)))
                     {
 						cLevel.SetupLevel(cLevel.iLevel, Program.game.GameState, false);
@@ -317,13 +317,13 @@ namespace Pong
                     else
                     if (Guide.IsTrialMode)
                     {
-                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput.Buttons.Y != ButtonState.Pressed)
+                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput[k].Buttons.Y != ButtonState.Pressed)
                             Program.game.MarketplaceShow(k);
                     }
                 }
                 else if (State == GAMESTATE.GS_COMPLETEGAME)
                 {
-                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput.Buttons.A != ButtonState.Pressed)
+                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput[k].Buttons.A != ButtonState.Pressed)
                         || (NewInput2.IsKeyDown(Keys.Enter) && !OldInput2.IsKeyDown(Keys.Enter)))
                     {
                         // The game returns to the main menu and resets its globals. This overlay
@@ -339,14 +339,14 @@ namespace Pong
                     else
                     if (Guide.IsTrialMode)
                     {
-                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput.Buttons.Y != ButtonState.Pressed)
+                        if (NewInput.Buttons.Y == ButtonState.Pressed && OldInput[k].Buttons.Y != ButtonState.Pressed)
                             Program.game.MarketplaceShow(k);
                     }
 
                 }
                 else if (State == GAMESTATE.GS_GAMEOVER)
                 {
-                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput.Buttons.A != ButtonState.Pressed)
+                    if ((NewInput.Buttons.A == ButtonState.Pressed && OldInput[k].Buttons.A != ButtonState.Pressed)
                         || (NewInput2.IsKeyDown(Keys.Enter) && !OldInput2.IsKeyDown(Keys.Enter)))
                     {
                         if (MusicCue != null) { MusicCue.Stop(AudioStopOptions.Immediate); MusicCue = null; }
@@ -360,7 +360,7 @@ namespace Pong
                     if (Guide.IsTrialMode)
                     {
                         if (NewInput.Buttons.Y == ButtonState.Pressed)
-                        if (OldInput.Buttons.Y != ButtonState.Pressed)
+                        if (OldInput[k].Buttons.Y != ButtonState.Pressed)
                             Program.game.MarketplaceShow(k);
                     }
 
@@ -452,8 +452,9 @@ namespace Pong
                 // menu, which calls back into SwitchState.
                 Program.game.Menu.Update(_fTimeDelta);
             }
-            // These states are kept for next frame's fresh-press tests.
-            OldInput = NewInput;
+            // These states are kept, one a pad, for next frame's fresh-press tests.
+            for (int k = 0; k < 4; k++)
+                OldInput[k] = GamePad.GetState((PlayerIndex)k);
             OldInput2 = NewInput2;
         }
 

@@ -235,10 +235,10 @@ namespace Pong
                 Screens[ i ].Unload();
             }
 
-            // Only the three backdrops are disposed; the card textures are not freed here.
+            // The three backdrops are let go, not disposed: the content manager owns them and
+            // hands the same ones to the next menu built. The card textures are kept.
             for ( int i = 0; i < 3; i++ )
             {
-                Background[ i ].Dispose();
                 Background[ i ] = null;
             }
         }
@@ -351,9 +351,8 @@ namespace Pong
 
                 // Destination Rectangle - CENTERED TOP TO BOTTOM
                 int iResizeW = (int)( 80.0f * TitleCards[ i ].fScale ); // Magic number - card size
-                // The horizontal offset is 80 - w/2, not 40 - w/2, so a card is centred 80 pixels
-                // right of vPos.X rather than 40.
-                Rectangle DestRect = new Rectangle( (int)( TitleCards[ i ].vPos.X ) + ( 80 - iResizeW / 2 ),
+                // A card is centred 40 pixels, half its width, right of vPos.X.
+                Rectangle DestRect = new Rectangle( (int)( TitleCards[ i ].vPos.X ) + ( 40 - iResizeW / 2 ),
                                                     (int)( TitleCards[ i ].vPos.Y ),
                                                     iResizeW,
                                                     120 ); // Magic Number - Card Height

@@ -214,9 +214,9 @@ namespace Pong
         }
         public virtual void Unload()
         {
-            ButtonHelp1Sprite.Dispose();
+            // The content manager owns the button textures and hands the same ones to every page
+            // built, so a page lets go of them without disposing them.
             ButtonHelp1Sprite = null;
-            ButtonHelp2Sprite.Dispose();
             ButtonHelp2Sprite = null;
 
             foreach (cMenuItem Item in Items)

@@ -212,8 +212,9 @@ namespace Pong
             else // iIndex == 1
             {
                 // Mirrors team 0's x of 480 from the right edge of a 1280-wide screen, less the
-                // string width, so both counters sit the same distance from their edges.
-                vScorePos.X = 1280 - (Program.game.Font0.MeasureString( sPointsString ).X + 480);
+                // string's drawn width (Font2 at 2.6), so both counters sit the same distance from
+                // their edges.
+                vScorePos.X = 1280 - (Program.game.Font2.MeasureString( sPointsString ).X * 2.6f + 480);
             }
 
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.Xna.Framework.Input;
@@ -102,6 +103,37 @@ namespace Pong.Tests
         {
             foreach (Keys k in _keys)
                 Hold(k, 1);
+        }
+
+        [DllImport("libSDL2-2.0.so.0")]
+        static extern int SDL_JoystickAttachVirtual(int _iType, int _iAxes, int _iButtons, int _iHats);
+        [DllImport("libSDL2-2.0.so.0")]
+        static extern IntPtr SDL_JoystickOpen(int _iDevice);
+        [DllImport("libSDL2-2.0.so.0")]
+        static extern int SDL_JoystickSetVirtualButton(IntPtr _Joystick, int _iButton, byte _iValue);
+        [DllImport("libSDL2-2.0.so.0")]
+        static extern void SDL_JoystickUpdate();
+
+        static IntPtr Pad1 = IntPtr.Zero;
+
+        /// <summary>
+        /// Holds a button of pad 1: a virtual controller in MonoGame's own SDL, handed to its
+        /// GamePad as SDL's device-added event hands a real one. SDL button 3 is Y.
+        /// </summary>
+        public static void HoldButton(int _iButton, int _iFrames)
+        {
+            if (Pad1 == IntPtr.Zero)
+            {
+                int iDevice = SDL_JoystickAttachVirtual(1, 6, 15, 0);
+                Pad1 = SDL_JoystickOpen(iDevice);
+                typeof(GamePad).GetMethod("AddDevice", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { iDevice });
+            }
+            SDL_JoystickSetVirtualButton(Pad1, _iButton, 1);
+            SDL_JoystickUpdate();
+            Frames(_iFrames);
+            SDL_JoystickSetVirtualButton(Pad1, _iButton, 0);
+            SDL_JoystickUpdate();
+            Frames(1);
         }
 
         public static int CurrentScreen()

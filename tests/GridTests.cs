@@ -43,6 +43,15 @@ namespace Pong.Tests
                 cAlienManager.sALIENS Kind = cAlienManager.Aliens[Alien.iAlienID];
                 Assert.Contains(Program.game.AlienManager.SpawnLocs.Take(SpawnLocationCount()),
                                 s => s.iType == Alien.iAlienID && Vector2.Distance(new Vector2(s.iX - Kind.iWidth / 2, s.iY - Kind.iHeight / 2), Alien.vPosition) < 2.0f);
+
+                // An extra ball refused on an alien's spot keeps its chance; one placed elsewhere
+                // takes it.
+                Program.game.Team[0].iNumLives = 3;
+                cLevel.ScratchLevelData.iExtraBallChances = cLevel.iExtraBallCount + 1;
+                Program.game.AlienManager.CreateAndPlaceAlien(Alien.vPosition, 4, 0);
+                Assert.Equal(cLevel.ScratchLevelData.iExtraBallChances - 1, cLevel.iExtraBallCount);
+                Program.game.AlienManager.CreateAndPlaceAlien(Alien.vPosition + new Vector2(0.0f, 200.0f), 4, 0);
+                Assert.Equal(cLevel.ScratchLevelData.iExtraBallChances, cLevel.iExtraBallCount);
             });
         }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -50,6 +51,13 @@ namespace Pong.Tests
                 Assert.Equal((int)cMenu.SCREENS.S_TITLE, GameHost.CurrentScreen());
                 GameHost.Press(Keys.Down, Keys.Down, Keys.Down, Keys.Enter, Keys.Escape);
                 Assert.Equal((int)cMenu.SCREENS.S_TITLE, GameHost.CurrentScreen());
+
+                // The menu unloaded and built anew: its backdrops and button help still draw.
+                Program.game.Menu.Unload();
+                Program.game.Menu = new cMenu();
+                GameHost.Frames(1);
+                Assert.False(Program.game.Menu.Screens[0].ButtonHelp2Sprite.IsDisposed);
+                Assert.False(GameHost.Private<Texture2D[]>(typeof(cMenu), Program.game.Menu, "Background")[0].IsDisposed);
             });
         }
 

@@ -98,6 +98,10 @@ namespace Pong.Tests
                 GameHost.Frames(179);
                 Assert.Equal(0, GameHost.Private<int>(typeof(Game1), Program.game, "iErrorTimer"));
 
+                // Pad 1's Y held for 10 frames asks the store once: the message counts down.
+                GameHost.HoldButton(3, 10);
+                Assert.Equal(169, GameHost.Private<int>(typeof(Game1), Program.game, "iErrorTimer"));
+
                 // Another pad's profile signed in: only that profile may buy.
                 Gamer.SignedInGamers.Gamers[1] = new SignedInGamer();
                 try

@@ -1,248 +1,376 @@
 using System;
-using System.Linq;
+
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Audio;
 
 namespace Pong
 {
     /// <summary>
-    /// Base class for menu pages. It handles shared selection input, the button-help layout and
-    /// drawing. Subclasses fill Items and the title.
+    /// Owns the menu screens, the backdrops and the falling title cards drawn behind every screen
+    /// except pause.
     /// </summary>
-    public abstract class cMenuScreen
+    public class cMenu
     {
-        protected string    sTitleText;
-        protected Vector2   vTitlePosition;
+        public struct card
+        {
+            public int iWhichCard;
+            /// <summary>
+            /// When true the card shows the card back, texture 0, instead of its face.
+            /// </summary>
+            public bool bBackFacing;
+            public Vector2 vPos;
+            public Vector2 vVel;
+            public float fAlpha;
+            public float fScale;
+            public float fScaleSpeed;
+
+            //====================================================================================================
+            public card( int _whichcard, Vector2 _pos, Vector2 _vel, float _alpha, float _scale, float _scalespeed  )
+            {
+                this.iWhichCard = _whichcard;
+                this.vPos = _pos;
+                this.vVel = _vel;
+                this.fAlpha = _alpha;
+                this.fScale = _scale;
+                this.fScaleSpeed = _scalespeed;
+                this.bBackFacing = false;
+            }
+        };
 
         /// <summary>
-        /// These constants are not read by the shown layout code, which writes its positions as
-        /// literals.
+        /// Ten cards are animated, but only five card textures (0 to 4) are loaded; face indexes
+        /// stay in 1..4.
         /// </summary>
-        public const Int32 BUTTONHELP_X = 244;
-        public const Int32 BUTTONHELP_Y = 600;
-
-        public Texture2D ButtonHelp1Sprite;
-        public Vector2   vButtonHelp1SpritePos;
-        public string    sButtonHelp1;
-        public Vector2   vButtonHelp1Pos;
-
-        public Texture2D ButtonHelp2Sprite;
-        public Vector2   vButtonHelp2SpritePos;
-        public string    sButtonHelp2;
-        public Vector2   vButtonHelp2Pos;
-
-        public Texture2D ButtonHelp3Sprite;
-
-        public Texture2D ButtonHelp4Sprite;
-        public Vector2 vButtonHelp4SpritePos;
-        public string sButtonHelp4;
-        public Vector2 vButtonHelp4Pos;
-
-
-        public cMenuItem[] Items;
-        public int iCurrentSelection;
-        /// <summary>
-        /// Previous keyboard and gamepad state per slot, used to detect the moment a key or button
-        /// is first pressed.
-        /// </summary>
-        protected KeyboardState[] OldInput2 = new KeyboardState[4]; 
-        protected GamePadState[] OldInput = new GamePadState[4]; 
-
-        public cMenuScreen()
-        {
-
-            string sFilepath = @"buttons/xboxControllerButtonB";
-            ButtonHelp1Sprite = Program.game.Content.Load<Texture2D>(sFilepath);
-
-            sFilepath = @"buttons/xboxControllerButtonA";
-            ButtonHelp2Sprite = Program.game.Content.Load<Texture2D>(sFilepath);
-
-            sFilepath = @"buttons/xboxControllerButtonY";
-            ButtonHelp3Sprite = Program.game.Content.Load<Texture2D>(sFilepath);
-
-            sFilepath = @"buttons/xboxControllerDPad";
-            ButtonHelp4Sprite = Program.game.Content.Load<Texture2D>(sFilepath);
-        }
+        private const int NUMTITLECARDS = 10;
 
         /// <summary>
-        /// Items must hold at least one entry, because the first item is selected unconditionally.
+        /// Static, so all cMenu instances share the same cards.
         /// </summary>
-        public virtual void Initalize()
+        static card[] TitleCards = new card[ NUMTITLECARDS ];
+
+        /// <summary>
+        /// Index of each page in Screens, in its order.
+        /// </summary>
+        public enum SCREENS
         {
-            iCurrentSelection = 0;
-            foreach (cMenuItem Item in Items)
+            S_TITLE,
+            S_PAUSED,
+            S_CREDITS,
+            S_START,
+            S_COOPERATIVE,
+            S_MULTIPLAYER,
+            S_OPTIONS,
+            S_MULTOPTIONS
+        }
+
+        public cMenuScreen[] Screens;
+
+        private int iCurrentScreen;
+
+        private Texture2D[] Background = new Texture2D[ 3 ];
+
+        private Texture2D[] TitleCard = new Texture2D[ NUMTITLECARDS ];
+
+        /// <summary>
+        /// Index into Game1.ColDefs used to tint the menu background.
+        /// </summary>
+        public int iBGColor = 6;
+
+
+
+
+
+
+        //====================================================================================================
+        //====================================================================================================
+        private static int[] MenuBackdropArray = { 0, //<- title
+                           0, //<- pause
+                           1, //<- credits
+                           2, //<- multi
+                           0, //<- jcoop
+                           2, //<- jmulti
+                           0, //<- options
+                           2 }; //<- multi options
+
+
+        public cMenu()
+        {
+            // Our screens
+            Background[ 0 ] = Program.game.Content.Load<Texture2D>( "backgrounds/spirals_brown" );
+            Background[ 1 ] = Program.game.Content.Load<Texture2D>( "backgrounds/spirals_blue" );
+            Background[ 2 ] = Program.game.Content.Load<Texture2D>( "backgrounds/spirals_border" );
+
+            TitleCard[ 0 ] = Program.game.Content.Load<Texture2D>( "cardback" );
+            TitleCard[ 1 ] = Program.game.Content.Load<Texture2D>( "card0" );
+            TitleCard[ 2 ] = Program.game.Content.Load<Texture2D>( "card1" );
+            TitleCard[ 3 ] = Program.game.Content.Load<Texture2D>( "card2" );
+            TitleCard[ 4 ] = Program.game.Content.Load<Texture2D>( "card3" );
+
+
+            // Setup our menu screens
+            // Screen classes
+            cTitlePage TitleScreen = new cTitlePage();
+            cPausePage PauseScreen = new cPausePage();
+            cCreditsPage CreditsScreen = new cCreditsPage();
+            cMultiplayerPage MultiScreen = new cMultiplayerPage();
+            cJoinCooperativePage CJoinScreen = new cJoinCooperativePage();
+            cJoinMultiplayerPage MJoinScreen = new cJoinMultiplayerPage();
+            cOptionsPage OptionsScreen = new cOptionsPage();
+            cMultiplayerOptionsPage MOptScreen = new cMultiplayerOptionsPage();
+
+
+            // Screen Array - the index is the screen number used by SwitchScreen
+            Screens = new cMenuScreen[] { TitleScreen, PauseScreen, CreditsScreen, MultiScreen, CJoinScreen, MJoinScreen, OptionsScreen, MOptScreen };
+
+
+
+
+            // Setup our title cards
+            Vector2 vPosition = Vector2.Zero;
+            Vector2 vVelocity = Vector2.Zero;
+            for ( int i = 0; i < NUMTITLECARDS; i++ )
             {
-                Item.Initalize();
+                // Random x from -72 to 1208; cards start just above the top edge.
+                vPosition.X = (float)( Program.game.Rand.NextDouble() * 1280 - 72 );
+                vPosition.Y = -72;
+
+                vVelocity.Y = (float)( Program.game.Rand.NextDouble() * 3.0f + 0.5f );
+
+                // 3.999 keeps the face index in 1..4 even when NextDouble is close to 1.
+                TitleCards[ i ] = new card( (int)( Program.game.Rand.NextDouble() * 3.999f ) + 1,
+                    vPosition,
+                    vVelocity,
+                    1.0f, 1.0f,
+                    (float)( Program.game.Rand.NextDouble() * 0.04f + 0.002f ) );
             }
-            Items[iCurrentSelection].Select();
 
-            // Takes a snapshot of the current input so that a button still held from the previous
-            // screen does not move the selection straight away.
-            for (int i = 0; i < 4; i++)
+
+
+
+
+            // End
+            Initalize();
+        }
+
+
+
+        //====================================================================================================
+        //====================================================================================================
+        public void Initalize()
+        {
+            iCurrentScreen = 0; // Title screen
+            foreach ( cMenuScreen Screen in Screens )
             {
-                OldInput[i] = GamePad.GetState((PlayerIndex)i);
-                OldInput2[i] = Keyboard.GetState();
-
+                Screen.Initalize();
             }
-            sButtonHelp1 = "Back";
-            vButtonHelp1Pos.X = 324.0f;
-            vButtonHelp1Pos.Y = 600.0f;
-            // Each help sprite sits 80 px left of its label and 16 px higher.
-            vButtonHelp1SpritePos.X = vButtonHelp1Pos.X - 80.0f;
-            vButtonHelp1SpritePos.Y = vButtonHelp1Pos.Y - 16.0f;
 
-            sButtonHelp2 = "Select";
-            // Right-aligns the "Select" label so it ends 8 px before x = 1036.
-            vButtonHelp2Pos.X = 1036.0f-Program.game.Font2.MeasureString(sButtonHelp2).X - 8.0f;
-            vButtonHelp2Pos.Y = 600.0f;
-            vButtonHelp2SpritePos.X = vButtonHelp2Pos.X - 80.0f;
-            vButtonHelp2SpritePos.Y = vButtonHelp2Pos.Y - 16.0f;
-
-            // An empty string hides this help entry in Draw.
-            sButtonHelp4 = "";
-            vButtonHelp4Pos.X = 540.0f;
-            vButtonHelp4Pos.Y = 600.0f;
-            vButtonHelp4SpritePos.X = vButtonHelp4Pos.X - 80.0f;
-            vButtonHelp4SpritePos.Y = vButtonHelp4Pos.Y - 16.0f;
-
-            // Stops any rumble left over from gameplay when a menu opens.
-            for (int i = 0; i < 4; i++)
+            // Play our game:
+            if ( Program.game.GameState == Game1.GAMESTATE.GS_MENU )
             {
-                Program.game.SetVibration(i, 0.0f, 0.0f, 0.0f);
+                // From the title state the title music is started only if none is playing; from
+                // other states it is always restarted.
+                if ( Program.game.GameMenu.MusicCue == null )
+                {
+                    Program.game.GameMenu.MusicCue = Sound.Play( Sounds.MUSIC_TITLE );
+                }
+            }
+            else
+            {
+                if ( Program.game.GameMenu.MusicCue != null )
+                {
+                    Program.game.GameMenu.MusicCue.Stop( AudioStopOptions.Immediate );
+                }
+
+                Program.game.GameMenu.MusicCue = Sound.Play( Sounds.MUSIC_TITLE );
             }
         }
-        public virtual void Update( float _fTimeDelta )
+        //====================================================================================================
+
+        //====================================================================================================
+        public void Update( float _fTimeDelta )
         {
-            // All four gamepads share one selection. If two pads move in the same frame, both
-            // moves apply in turn.
-            for (int i = 0; i < 4; i++)
+            Screens[ iCurrentScreen ].Update( _fTimeDelta );
+
+            // While paused the cards freeze because the game is drawn instead of the menu.
+            if ( iCurrentScreen != 1 ) // Pause screen is drawn over the game
             {
-                GamePadState Input = GamePad.GetState((PlayerIndex)i);
+                UpdateCards();
+            }
+        }
+        //====================================================================================================
+        public void Draw( SpriteBatch _Drawer )
+        {
+            // Draw our background:
+            Vector4 vColor = Game1.ColDefs[iBGColor].ToVector4();
+            Color BGColor = new Color( vColor );
 
-                KeyboardState CurrentKeys = Keyboard.GetState();
+            // Don't draw it if we are ingame....
+            if ( iCurrentScreen != 1 )
+            {
+                _Drawer.Draw( Background[ MenuBackdropArray[ iCurrentScreen ] ], Vector2.Zero, BGColor );
+            }
 
-                int iNewSelection = iCurrentSelection;
-                bool    bNextItem = false;
-                bool    bPrevItem = false;
 
-                // Keyboard mappings: slot 0 uses the arrow keys and slot 1 uses W/S. Slots 2 and 3
-                // respond to gamepads only.
-                if (i == 0)
+            // Draw title cards
+            if ( iCurrentScreen != 1 )
+            {
+                DrawCards( _Drawer );
+            }
+
+
+            // Draw our current screen
+            Screens[ iCurrentScreen ].Draw( _Drawer );
+        }
+        //====================================================================================================
+
+        //====================================================================================================
+        public void Unload()
+        {
+            for ( int i = 0; i < Screens.Length; i++ )
+            {
+                Screens[ i ].Unload();
+            }
+
+            // The three backdrops are let go, not disposed: the content manager owns them and
+            // hands the same ones to the next menu built. The card textures are kept.
+            for ( int i = 0; i < 3; i++ )
+            {
+                Background[ i ] = null;
+            }
+        }
+        //====================================================================================================
+
+
+
+
+
+
+        //====================================================================================================
+        // Function SwitchScreen
+        //====================================================================================================
+        public void SwitchScreen( int _iNextScreen )
+        {
+            // No range check; the index must be valid in both Screens and MenuBackdropArray.
+            iCurrentScreen = _iNextScreen;
+            Screens[ iCurrentScreen ].Initalize();
+        }
+        //====================================================================================================
+
+
+
+
+        //====================================================================================================
+        //
+        //====================================================================================================
+        public void UpdateCards()
+        {
+            Vector2 vPosition = Vector2.Zero;
+            Vector2 vVelocity = Vector2.Zero;
+
+
+            // Update our title cards:
+            for ( int i = 0; i < NUMTITLECARDS; i++ )
+            {
+                vPosition = TitleCards[ i ].vPos;
+                vVelocity = TitleCards[ i ].vVel;
+
+
+                // Update our movement
+                vPosition += vVelocity;
+
+                // Once below the 720-pixel screen height a card respawns above the top with a new
+                // speed of 0.5 to 3.5 per frame and a new face.
+                if ( vPosition.Y > 720 )
                 {
-                    if (CurrentKeys.IsKeyDown(Keys.Down) && !OldInput2[i].IsKeyDown(Keys.Down))
+                    vPosition.X = (float)( Program.game.Rand.NextDouble() * ( 1280 - 80 ) ); // magic numbers for the card size
+                    vPosition.Y = -120; // Magic number, the height off-screen that the center of the textures are when completely off the top
+                    vVelocity.Y = (float)( Program.game.Rand.NextDouble() * 3.0f + 0.5f );
+
+                    // Multiplying by 4.0 gives faces 1..4, matching the 3.999 used at creation.
+                    TitleCards[ i ].iWhichCard = (int)( Program.game.Rand.NextDouble() * 4.0f ) + 1;
+                }
+
+                TitleCards[ i ].vPos = vPosition;
+
+                // Update our alpha
+                TitleCards[ i ].fAlpha = 1.0f - (float)( TitleCards[ i ].vPos.Y / 720.0f );
+
+                // Update our scale changing
+                TitleCards[ i ].fScale -= TitleCards[ i ].fScaleSpeed;
+                if ( TitleCards[ i ].fScale <= 0.0f )
+                {
+                    // The scale bounces between 0.01 and 1, which looks like a flip; each time it
+                    // reaches the narrow edge the side swaps.
+                    TitleCards[ i ].fScale = 0.01f; ;
+                    TitleCards[ i ].fScaleSpeed *= -1.0f;
+
+                    // Handle flip flop of card side
+                    if ( TitleCards[ i ].bBackFacing == false )
                     {
-                        bNextItem = true;
+                        TitleCards[ i ].bBackFacing = true;
                     }
-                    if (CurrentKeys.IsKeyDown(Keys.Up) && !OldInput2[i].IsKeyDown(Keys.Up))
+                    else
                     {
-                        bPrevItem = true;
-                    }
-                }
-                else if (i == 1)
-                {
-                    if (CurrentKeys.IsKeyDown(Keys.S) && !OldInput2[i].IsKeyDown(Keys.S))
-                    {
-                        bNextItem = true;
-                    }
-                    if (CurrentKeys.IsKeyDown(Keys.W) && !OldInput2[i].IsKeyDown(Keys.W))
-                    {
-                        bPrevItem = true;
+                        TitleCards[ i ].bBackFacing = false;
                     }
                 }
 
-                // A move triggers only on the frame the stick first crosses -0.2 or the pad button
-                // is first pressed, so holding it does not auto-repeat. The selection wraps from
-                // last to first.
-                if ((Input.DPad.Down == ButtonState.Pressed && OldInput[i].DPad.Down != ButtonState.Pressed) || (Input.ThumbSticks.Left.Y <= -0.2f && OldInput[i].ThumbSticks.Left.Y > -0.2f) || bNextItem == true)
+                if ( TitleCards[ i ].fScale >= 1.0f )
                 {
-                    iNewSelection = iNewSelection + 1;
-                    if (iNewSelection >= Items.Length)
-                        iNewSelection = 0;
+                    TitleCards[ i ].fScale = 1.0f;
+
+                    TitleCards[ i ].fScaleSpeed *= -1.0f;
                 }
-                else if ((Input.DPad.Up == ButtonState.Pressed && OldInput[i].DPad.Up != ButtonState.Pressed) || (Input.ThumbSticks.Left.Y > 0.2f && System.Math.Abs(OldInput[i].ThumbSticks.Left.Y) < 0.2f) || bPrevItem == true)
+            }
+        }
+        //====================================================================================================
+
+
+
+
+
+        //====================================================================================================
+        // Function DrawCards
+        //====================================================================================================
+        public void DrawCards( SpriteBatch _Drawer )
+        {
+            // Update our title cards:
+            for ( int i = 0; i < NUMTITLECARDS; i++ )
+            {
+                // Color - also the alpha value
+                Vector4 vColor = Game1.ColDefs[0].ToVector4();
+                vColor.W = TitleCards[ i ].fAlpha;
+                Color CardColor = new Color( vColor );
+
+                // Source rectangle, cards are all the same size
+                Rectangle SourceRect = new Rectangle( 0, 0, 80, 120 ); // Magic Numbers - Card Size
+
+                // Destination Rectangle - CENTERED TOP TO BOTTOM
+                int iResizeW = (int)( 80.0f * TitleCards[ i ].fScale ); // Magic number - card size
+                // A card is centred 40 pixels, half its width, right of vPos.X.
+                Rectangle DestRect = new Rectangle( (int)( TitleCards[ i ].vPos.X ) + ( 40 - iResizeW / 2 ),
+                                                    (int)( TitleCards[ i ].vPos.Y ),
+                                                    iResizeW,
+                                                    120 ); // Magic Number - Card Height
+
+                // Draw!
+                // Specific cards are backfacing
+                if ( TitleCards[ i ].bBackFacing == false )
                 {
-                    iNewSelection = iNewSelection - 1;
-                    if (iNewSelection < 0)
-                        iNewSelection = Items.Length - 1;
+                    _Drawer.Draw( TitleCard[ TitleCards[ i ].iWhichCard ], DestRect, SourceRect, CardColor );
                 }
-
-                // Plays the sound and updates the highlight only when the index actually changed.
-                if (iNewSelection != iCurrentSelection)
+                else // They are all this card
                 {
-                    Items[iCurrentSelection].Deselect();
-                    Items[iNewSelection].Select();
-                    Sound.PlayCue(Sounds.BALLHITEDGES);
-                    iCurrentSelection = iNewSelection;
+                    // Every back-facing card uses the shared back texture at index 0.
+                    _Drawer.Draw( TitleCard[ 0 ], DestRect, SourceRect, CardColor ); // Card back index at 0
                 }
 
-                // Keyboard state is stored per slot even though it is shared, so each slot detects
-                // its own new presses.
-                OldInput[i] = Input;
-                OldInput2[i] = CurrentKeys;
-            }
-            foreach (cMenuItem Item in Items)
-            {
-                Item.Update(_fTimeDelta);
             }
         }
-        public virtual void Draw(SpriteBatch _Drawer)
-        {
-            _Drawer.DrawString(Program.game.Font0, sTitleText, vTitlePosition, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f );
-            // Help entries with empty text are not drawn.
-            if (sButtonHelp1 != "")
-            {
-                _Drawer.Draw(ButtonHelp1Sprite, vButtonHelp1SpritePos, Color.White);
-                _Drawer.DrawString( Program.game.Font2, sButtonHelp1, vButtonHelp1Pos, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
-            }
-
-            if (sButtonHelp2 != "")
-            {
-                _Drawer.Draw(ButtonHelp2Sprite, vButtonHelp2SpritePos, Color.White);
-                _Drawer.DrawString(Program.game.Font2, sButtonHelp2, vButtonHelp2Pos, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
-            }
-            if (sButtonHelp4 != "")
-            {
-                _Drawer.Draw(ButtonHelp4Sprite, vButtonHelp4SpritePos, Color.White);
-                _Drawer.DrawString(Program.game.Font2, sButtonHelp4, vButtonHelp4Pos, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
-            }
-            foreach (cMenuItem Item in Items)
-            {
-                Item.Draw( _Drawer );
-            }
-        }
-        public virtual void Unload()
-        {
-            // The content manager owns the button textures and hands the same ones to every page
-            // built, so a page lets go of them without disposing them.
-            ButtonHelp1Sprite = null;
-            ButtonHelp2Sprite = null;
-
-            foreach (cMenuItem Item in Items)
-            {
-                Item.Unload();
-            }
-        }
-    }
-
-    /// <summary>
-    /// Multiplayer menu page. A selects co-op or skirmish, and B goes back to the title page.
-    /// </summary>
-    public class cMultiplayerPage : cMenuScreen
-    {
-        public cMultiplayerPage()
-        {
-            cMenuItem ArcadeItem = new cMenuItem("Co-op Arcade Mode", new Vector2(640, 360), cMenuItem.MENUEVENT.ME_GOTOJOINCOOPERATIVEPAGE, cMenuItem.MENUEVENT.ME_GOTOTITLEPAGE, 0);
-            // Items are spaced 80 px apart below the screen centre.
-            cMenuItem SkirmishItem = new cMenuItem("Skirmish", new Vector2(640, 360 + 80), cMenuItem.MENUEVENT.ME_GOTOJOINMULTIPLAYERPAGE, cMenuItem.MENUEVENT.ME_GOTOTITLEPAGE, 0);
- 
-            this.Items = new cMenuItem[] { ArcadeItem, SkirmishItem };
-
-            sTitleText = "Multiplayer";
-            // The title is centred horizontally on the 1280-wide screen.
-            vTitlePosition.X = 640.0f - Program.game.Font0.MeasureString(sTitleText).X/2.0f;
-            vTitlePosition.Y = 72.0f;
-        }
+        //====================================================================================================
     }
 }

@@ -392,7 +392,7 @@ namespace Pong
                 vDestPos = Program.game.Ball[_i].vPosition;
 
                 // A new target is taken every 0 to 9 ticks, so the chaser lags behind the ball.
-                iReactionTime = (int)(Program.game.Rand.NextDouble() * (float)ALIENSREACTIONTIME);
+                iReactionTime = (int)(Program.game.Rand.NextDouble() * ALIENSREACTIONTIME);
             }
 
             if (!Program.game.AllBallsAreDormant())
@@ -438,7 +438,7 @@ namespace Pong
                 vDestPos.Y += 80;
 
                 // The +5 makes a wandering alien hold each target for at least 5 ticks.
-                iReactionTime = (int)(Program.game.Rand.NextDouble() * (float)ALIENSREACTIONTIME) + 5;
+                iReactionTime = (int)(Program.game.Rand.NextDouble() * ALIENSREACTIONTIME) + 5;
             }
 
             if (!Program.game.AllBallsAreDormant())

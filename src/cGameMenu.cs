@@ -76,7 +76,7 @@ namespace Pong
                     // Centres the text on x=640. The paused text is also lifted 150 above the
                     // y=288 centre line.
                     vOption1Pos.X=640f-Program.game.Font0.MeasureString(sOption1).X/2f*fOption1Scale;
-                    vOption1Pos.Y=288f-(float)Program.game.Font0.MeasureString(sOption1).Y/2f-(150);
+                    vOption1Pos.Y=288f-Program.game.Font0.MeasureString(sOption1).Y/2f-(150);
                     sButtonHelp1="";
                     sButtonHelp2="";
                     break;
@@ -159,7 +159,7 @@ namespace Pong
                         sOption1 = "Congratulations\ncompleting stage " + Convert.ToString(cLevel.iLevel - diff) ;
                     fOption1Scale=1f;
                     vOption1Pos.X=640f-Program.game.Font0.MeasureString(sOption1).X/2f*fOption1Scale;
-                    vOption1Pos.Y=288f-(float)Program.game.Font0.MeasureString(sOption1).Y/2f;
+                    vOption1Pos.Y=288f-Program.game.Font0.MeasureString(sOption1).Y/2f;
                     MusicCue = Sound.Play(Sounds.MUSIC_TWEEN);
                     sButtonHelp1="Buy";
                     sButtonHelp2="Continue";
@@ -174,7 +174,7 @@ namespace Pong
                     sOption1 = "Most Excellent!\nSuper stage " + Convert.ToString(cLevel.iLevel - diff2) + " completed";
                     fOption1Scale=1f;
                     vOption1Pos.X=640f-Program.game.Font0.MeasureString(sOption1).X/2f*fOption1Scale;
-                    vOption1Pos.Y=288f-(float)Program.game.Font0.MeasureString(sOption1).Y/2f;
+                    vOption1Pos.Y=288f-Program.game.Font0.MeasureString(sOption1).Y/2f;
                     MusicCue = Sound.Play(Sounds.MUSIC_TWEEN5);
                     sButtonHelp1="Buy";
                     sButtonHelp2="Continue";
@@ -186,7 +186,7 @@ namespace Pong
                     sOption1="Wowzers!\nYou completed the game!";
                     fOption1Scale=1f;
                     vOption1Pos.X=640f-Program.game.Font0.MeasureString(sOption1).X/2f*fOption1Scale;
-                    vOption1Pos.Y=288f-(float)Program.game.Font0.MeasureString(sOption1).Y/2f;
+                    vOption1Pos.Y=288f-Program.game.Font0.MeasureString(sOption1).Y/2f;
                     sButtonHelp1="Buy";
                     sButtonHelp2="Continue";
                 break;
@@ -205,7 +205,7 @@ namespace Pong
                        
                         fOption1Scale = 1f;
                         vOption1Pos.X = 640f - Program.game.Font0.MeasureString(sOption1).X / 2f * fOption1Scale;
-                        vOption1Pos.Y = 288f - (float)Program.game.Font0.MeasureString(sOption1).Y / 2f;
+                        vOption1Pos.Y = 288f - Program.game.Font0.MeasureString(sOption1).Y / 2f;
                         MusicCue = Sound.Play(Sounds.MUSIC_TWEEN);
                         sButtonHelp1 = "Buy";
                         sButtonHelp2 = "Continue";
@@ -225,7 +225,7 @@ namespace Pong
                     sOption1 = "I'm sorry you lost!\n    On Stage " + Convert.ToString(cLevel.iLevel +1 - diff3 ) + "\n Your Score " + Program.game.Team[0].iCurScore;
                     fOption1Scale = 1f;
                     vOption1Pos.X = 640f - Program.game.Font0.MeasureString(sOption1).X / 2f * fOption1Scale;
-                    vOption1Pos.Y = 288f - (float)Program.game.Font0.MeasureString(sOption1).Y / 2f;
+                    vOption1Pos.Y = 288f - Program.game.Font0.MeasureString(sOption1).Y / 2f;
                     MusicCue = Sound.Play(Sounds. MUSIC_GAMEOVER);
                     sButtonHelp1 = "Buy";
                     sButtonHelp2 = "Continue";

@@ -20,7 +20,7 @@ namespace Pong
             // own input.
             Items = new cMenuItem[1] { new cMenuItem("", Vector2.Zero, cMenuItem.MENUEVENT.ME_NONE, cMenuItem.MENUEVENT.ME_NONE, 0) };
             sTitleText = "Sign In";
-            vTitlePosition.X = 640.0f - ((Program.game.Font0.MeasureString(sTitleText).X) / (float)(2.0)); // center align
+            vTitlePosition.X = 640.0f - ((Program.game.Font0.MeasureString(sTitleText).X) / 2.0f); // center align
             vTitlePosition.Y = 72;
         }
 
@@ -210,7 +210,7 @@ namespace Pong
             for (int i = 0; i < 4; i++)
             {
                 Vector2 vPosition = Vector2.Zero;
-                vPosition.X = 640.0f - ((Program.game.Font0.MeasureString(sPlayer[i]).X) / (float)(2.0)); // center align
+                vPosition.X = 640.0f - ((Program.game.Font0.MeasureString(sPlayer[i]).X) / 2.0f); // center align
                 vPosition.Y = 200.0f + (100.0f * i);
 
                 if (sPlayer[i] == "Waiting for Player")

@@ -90,7 +90,7 @@ namespace Pong
 
                 // Down to change the current selection down
                 if ( ( ( CurrentControllerState.DPad.Down == ButtonState.Pressed && OldInput[ i ].DPad.Down != ButtonState.Pressed ) ||
-                       ( CurrentControllerState.ThumbSticks.Left.Y < 0.0f && (float)Math.Abs( OldInput[ i ].ThumbSticks.Left.Y ) < 0.001f ) ) || // Radio buttons need to respond for it to "Feel Right"
+                       ( CurrentControllerState.ThumbSticks.Left.Y < 0.0f && Math.Abs( OldInput[ i ].ThumbSticks.Left.Y ) < 0.001f ) ) || // Radio buttons need to respond for it to "Feel Right"
                        bAcceptDown == true )
                 {
                     // Change our current selection to change the displayed highlight
@@ -101,7 +101,7 @@ namespace Pong
                 }
                 else
                 if ( ( ( CurrentControllerState.DPad.Up == ButtonState.Pressed && OldInput[ i ].DPad.Up != ButtonState.Pressed ) ||
-                       ( CurrentControllerState.ThumbSticks.Left.Y > 0.0f && (float)Math.Abs( OldInput[ i ].ThumbSticks.Left.Y ) < 0.001f ) ) ||
+                       ( CurrentControllerState.ThumbSticks.Left.Y > 0.0f && Math.Abs( OldInput[ i ].ThumbSticks.Left.Y ) < 0.001f ) ) ||
                        bAcceptUp == true )
                 {
                     // Change our current selection to change the displayed highlight
@@ -203,8 +203,8 @@ namespace Pong
 
                         // Do our limiting value shit
 
-                        if ( iVal <= (int)0 )
-                            iVal = (int)0;
+                        if ( iVal <= 0 )
+                            iVal = 0;
                     }
                 }
                 else // Difficulty and Rumble
@@ -229,13 +229,13 @@ namespace Pong
 
 
                     if ( CurrentControllerState.DPad.Left == ButtonState.Pressed && OldInput[ i ].DPad.Left != ButtonState.Pressed ||
-                         ( CurrentControllerState.ThumbSticks.Left.X < 0.0f && (float)Math.Abs( OldInput[ i ].ThumbSticks.Left.X ) < 0.001f ) ||
+                         ( CurrentControllerState.ThumbSticks.Left.X < 0.0f && Math.Abs( OldInput[ i ].ThumbSticks.Left.X ) < 0.001f ) ||
                          bGoLeft == true )
                     {
                         iVal--;
                     }
                     else if( CurrentControllerState.DPad.Right == ButtonState.Pressed && OldInput[ i ].DPad.Right != ButtonState.Pressed ||
-                             ( CurrentControllerState.ThumbSticks.Left.X > 0.0f && (float)Math.Abs( OldInput[ i ].ThumbSticks.Left.X ) < 0.001f ) ||
+                             ( CurrentControllerState.ThumbSticks.Left.X > 0.0f && Math.Abs( OldInput[ i ].ThumbSticks.Left.X ) < 0.001f ) ||
                              bGoRight == true )
                     {
                         iVal++;
@@ -249,7 +249,7 @@ namespace Pong
                 if ( iCurrentSelection == 0 )
                 {
                     // limit it
-                    if ( iVal < Convert.ToInt32( 0 ) ) iVal = Convert.ToInt32( 0 );
+                    if ( iVal < 0 ) iVal = 0;
                     // Difficulty is clamped to 0..2 and does not wrap, unlike rumble.
                     if ( iVal > 2 ) iVal = 2;
 

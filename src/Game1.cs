@@ -564,7 +564,7 @@ namespace Pong
             if (bRumble == false)
                 return;
 
-            for (Int32 i = 0; i < 4; i++)
+            for (Int32 i = 0; i < MAX_GAMERS; i++)
             {
                 if (fRumbleTimer[i] > 0)
                 {

@@ -59,7 +59,7 @@ namespace Pong
 
                 //count the amount of extra balls already spawned.
                 int num_balls = 0;
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < cAlienManager.MAX_ALIENS; i++)
                 {
                     if (Program.game.AlienManager.Alien[i].bActive)
                     {
@@ -96,7 +96,7 @@ namespace Pong
             }
 
             //check nothing else is already in that position
-            for(int i = 0; i < 20; i++)
+            for(int i = 0; i < cAlienManager.MAX_ALIENS; i++)
             {
                 if (Program.game.AlienManager.Alien[i].bActive)
                 {
@@ -177,7 +177,7 @@ namespace Pong
 
 
             //Move Away from other aliens
-            for(int i = 0; i < 20; i++)
+            for(int i = 0; i < cAlienManager.MAX_ALIENS; i++)
             {
                 if(Program.game.AlienManager.Alien[i].bActive && i != iIndex)
                 {
@@ -248,9 +248,9 @@ namespace Pong
                         Program.game.AlienManager.iNumActiveAliens--;
 
                         //create pop particle - copy code from brick
-                        vAlienCentre.X -= (cEffectManager.Effects[6].iWidth);
-                        vAlienCentre.Y -= (cEffectManager.Effects[6].iHeight);
-                        Program.game.EffectManager.CreateAndPlaceEffect(vAlienCentre, 6);
+                        vAlienCentre.X -= (cEffectManager.Effects[cEffectManager.EFFECTS_EXPLOSION].iWidth);
+                        vAlienCentre.Y -= (cEffectManager.Effects[cEffectManager.EFFECTS_EXPLOSION].iHeight);
+                        Program.game.EffectManager.CreateAndPlaceEffect(vAlienCentre, cEffectManager.EFFECTS_EXPLOSION);
 
                         Sound.PlayCue(Sounds.ALIENPOP);
 

@@ -150,7 +150,7 @@ namespace Pong {
             BGSprImages[3] = Program.game.Content.Load<Texture2D>(sTempString);
             Vector2 vPos = Vector2.Zero;
             Vector2 vVel = Vector2.Zero;
-            for (int i = 0; i < 10; ++i) {
+            for (int i = 0; i < NUMBGSPRITES; ++i) {
                 // Starting positions are spread over the 1280x720 screen, pulled 36 px up and
                 // left. Each sprite starts almost invisible (scale 0.01) and grows at a random
                 // 0.001 to 0.0085 per frame.
@@ -212,7 +212,7 @@ namespace Pong {
 
         //background sprites
         Texture2D[] BGSprImages;
-        static cBGSPRITE[] BGSprites = new cBGSPRITE[10];
+        static cBGSPRITE[] BGSprites = new cBGSPRITE[NUMBGSPRITES];
         private const int NUMBGSPRITES = 10;
 
         public void UpdateBGSprites() {

@@ -151,8 +151,8 @@ namespace Pong
                         // For example, on difficulty 1 an iLevel of 31 shows as stage 1. The same
                         // offset is used for the super stage and game-over texts.
                         int diff = 0;
-                        if (Program.game.iDifficulty == 1) diff = 30;
-                        else if (Program.game.iDifficulty == 2) diff = 55;
+                        if (Program.game.iDifficulty == 1) diff = cMenuItem.MED_LEVEL;
+                        else if (Program.game.iDifficulty == 2) diff = cMenuItem.HARD_LEVEL;
 
                         // iLevel has already been incremented by the fade-down before this state
                         // is entered, so no +1 is added here.
@@ -168,8 +168,8 @@ namespace Pong
                     fTimer = 0f;
 
                     int diff2 = 0;
-                    if(Program.game.iDifficulty==1) diff2 = 30;
-                    else if(Program.game.iDifficulty==2) diff2 = 55;
+                    if(Program.game.iDifficulty==1) diff2 = cMenuItem.MED_LEVEL;
+                    else if(Program.game.iDifficulty==2) diff2 = cMenuItem.HARD_LEVEL;
 
                     sOption1 = "Most Excellent!\nSuper stage " + Convert.ToString(cLevel.iLevel - diff2) + " completed";
                     fOption1Scale=1f;
@@ -216,9 +216,9 @@ namespace Pong
 
                     int diff3 = 0;
                     if (Program.game.iDifficulty == 1)
-                        diff3 = 30;
+                        diff3 = cMenuItem.MED_LEVEL;
                     else if (Program.game.iDifficulty == 2)
-                        diff3 = 55;
+                        diff3 = cMenuItem.HARD_LEVEL;
 
                     // The fade-down does not increment iLevel on a loss, so +1 is added to show
                     // the same 1-based stage number as the other screens.
@@ -258,9 +258,9 @@ namespace Pong
                     {
                         Sound.PlayCue(Sounds.MENUNEWPAGE);
                         SwitchState(GAMESTATE.GS_PAUSED);
-                        // The main menu takes over update and draw while paused. Screen 1 is the
-                        // screen shown for the pause.
-                        Program.game.Menu.SwitchScreen(1);
+                        // The main menu takes over update and draw while paused, on its pause
+                        // screen.
+                        Program.game.Menu.SwitchScreen((int)cMenu.SCREENS.S_PAUSED);
                         // Leaving the loop after a state change stops a later pad from acting on
                         // the new state in the same frame.
                         break;

@@ -77,7 +77,7 @@ namespace Pong {
                         // Difficulty picks the starting level as arcade mode does: 0 starts at
                         // level 0, 1 at level 30 and 2 at level 55. Any other value falls back to 0.
                         if (Program.game.iDifficulty == 1) iLevel = cMenuItem.MED_LEVEL;
-                        else if (Program.game.iDifficulty == 2) iLevel = 55;
+                        else if (Program.game.iDifficulty == 2) iLevel = cMenuItem.HARD_LEVEL;
 
                        cLevel.SetupLevel(iLevel, Program.game.GameState, false);
                         Program.game.GameMenu.SwitchState(cGameMenu.GAMESTATE.GS_FADEUP);
@@ -124,7 +124,7 @@ namespace Pong {
                         }
                     }
                     if (index == -1) {
-                        Program.game.Menu.SwitchScreen(3);
+                        Program.game.Menu.SwitchScreen((int)cMenu.SCREENS.S_START);
                         for (int j = 0; j < 2; ++j)
                             cPlayer.iControllerIndex[j] = -1;
                         return;

@@ -114,7 +114,7 @@ namespace Pong
                     }
                     else
                     {
-                        Program.game.Menu.SwitchScreen(7);
+                        Program.game.Menu.SwitchScreen((int)cMenu.SCREENS.S_MULTOPTIONS);
                         return;
                     }
                 }
@@ -136,7 +136,7 @@ namespace Pong
                         // every seat.
                         if (iFound == -1)
                         {
-                            Program.game.Menu.SwitchScreen(3);
+                            Program.game.Menu.SwitchScreen((int)cMenu.SCREENS.S_START);
                             for (int p = 0; p < 4; p++)
                             {
                                 cPlayer.iControllerIndex[p] = -1;

@@ -725,9 +725,9 @@ namespace Pong
 
 			if (_eState == Game1.GAMESTATE.GS_MULTIPLAYER)
 			{
-				// The multiplayer options are read from menu screen 7, so that screen must be a
+				// The multiplayer options are read from the S_MULTOPTIONS screen, so it must be a
 				// cMultiplayerOptionsPage.
-				cMultiplayerOptionsPage Page = (cMultiplayerOptionsPage)Program.game.Menu.Screens[7];
+				cMultiplayerOptionsPage Page = (cMultiplayerOptionsPage)Program.game.Menu.Screens[(int)cMenu.SCREENS.S_MULTOPTIONS];
 				int TeamedPlayers = 0;
 
 				// The reordering only happens on the first call. Repeating it on a restart would
@@ -871,7 +871,7 @@ namespace Pong
 				{
 					// This branch sits inside the per-slot loop, so the page settings are
 					// reapplied for each of the four slots. Every pass writes the same values.
-					cMultiplayerOptionsPage Page = (cMultiplayerOptionsPage)Program.game.Menu.Screens[7];
+					cMultiplayerOptionsPage Page = (cMultiplayerOptionsPage)Program.game.Menu.Screens[(int)cMenu.SCREENS.S_MULTOPTIONS];
 
 					for (int j = 0; j < 4; j++)
 					{

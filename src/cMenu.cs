@@ -162,7 +162,7 @@ namespace Pong
         //====================================================================================================
         public void Initalize()
         {
-            iCurrentScreen = 0; // Title screen
+            iCurrentScreen = (int)SCREENS.S_TITLE;
             foreach ( cMenuScreen Screen in Screens )
             {
                 Screen.Initalize();
@@ -196,7 +196,7 @@ namespace Pong
             Screens[ iCurrentScreen ].Update( _fTimeDelta );
 
             // While paused the cards freeze because the game is drawn instead of the menu.
-            if ( iCurrentScreen != 1 ) // Pause screen is drawn over the game
+            if ( iCurrentScreen != (int)SCREENS.S_PAUSED ) // Pause screen is drawn over the game
             {
                 UpdateCards();
             }
@@ -209,14 +209,14 @@ namespace Pong
             Color BGColor = new Color( vColor );
 
             // Don't draw it if we are ingame....
-            if ( iCurrentScreen != 1 )
+            if ( iCurrentScreen != (int)SCREENS.S_PAUSED )
             {
                 _Drawer.Draw( Background[ MenuBackdropArray[ iCurrentScreen ] ], Vector2.Zero, BGColor );
             }
 
 
             // Draw title cards
-            if ( iCurrentScreen != 1 )
+            if ( iCurrentScreen != (int)SCREENS.S_PAUSED )
             {
                 DrawCards( _Drawer );
             }

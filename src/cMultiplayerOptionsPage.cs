@@ -244,9 +244,7 @@ namespace Pong
                     {
                         case AI:
                             eAIDifficulty++;
-                            // The literal 2 is the value of AD_HARD. Adding a difficulty means
-                            // updating this bound and the wrap values.
-                            if ((int)eAIDifficulty > 2)
+                            if (eAIDifficulty > AI_DIFFICULTY.AD_HARD)
                                 eAIDifficulty = AI_DIFFICULTY.AD_EASY;
 
                             AIDifficultyChange();
@@ -260,22 +258,21 @@ namespace Pong
                             break;
                         case BS:
                             eBatTypes++;
-                            // The literal 3 is the value of BT_TRIANGLE.
-                            if ((int)eBatTypes > 3)
+                            if (eBatTypes > BATTYPES.BT_TRIANGLE)
                                 eBatTypes = BATTYPES.BT_NORMAL;
 
                             BatTypesChange();
                             break;
                         case MB:
                             eMultiball++;
-                            if ((int)eMultiball > 1)
+                            if (eMultiball > YES_NO.YN_NO)
                                 eMultiball = YES_NO.YN_YES;
 
                             MultiballChange();
                             break;
                         case AL:
                             eAliens++;
-                            if ((int)eAliens > 1)
+                            if (eAliens > YES_NO.YN_NO)
                                 eAliens = YES_NO.YN_YES;
 
                             AliensChange();

@@ -176,11 +176,11 @@ namespace Pong
 				// again at 1; e.g. at difficulty 1 and cLevel.iLevel 30 this shows "Stage: 1".
 				if ( Program.game.iDifficulty == 1 )
                 {
-					iStageOff = 30;
+					iStageOff = cMenuItem.MED_LEVEL;
 				}
                 else if ( Program.game.iDifficulty == 2 )
                 {
-					iStageOff = 55;
+					iStageOff = cMenuItem.HARD_LEVEL;
 				}
 				
                 // Get our stage

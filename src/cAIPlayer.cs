@@ -281,9 +281,9 @@ namespace Pong
             // Sized for 20 balls; Ball must have at least this many entries.
             float[] BallPlayerDist = new float[20];
             float[] BallTrackerDist = new float[20];
-            bool[] bBallVelY = new bool[20];
-            bool[] bPlayerVelY = new bool[20];
-            bool[] bPlayerVelNY = new bool[20];
+            bool[] bBallTowardsGoal = new bool[20];
+            bool[] bChaseBall = new bool[20];
+            bool[] bDodgeBall = new bool[20];
             bool[] bBallActive = new bool[20];
             float Dist = 9999;
             int FirstPlayer = Program.game.Team[0].iFirstAITeamMember;
@@ -291,9 +291,9 @@ namespace Pong
             // store our dists once since we use it so much
             for (int i = 0; i < 20; i++)
             {
-                bBallVelY[i] = false;
-                bPlayerVelY[i] = false;
-                bPlayerVelNY[i] = false;
+                bBallTowardsGoal[i] = false;
+                bChaseBall[i] = false;
+                bDodgeBall[i] = false;
                 bBallActive[i] = false;
 
                 if (Program.game.Ball[i].State != cBall.BALLSTATE.BS_INACTIVE)
@@ -303,12 +303,12 @@ namespace Pong
                     BallTrackerDist[i] = Program.game.Player[FirstPlayer].vPosition.X - Program.game.Ball[i].vPosition.X;
                 
                     if (Program.game.Ball[i].vVelocity.X > 0)
-                        bBallVelY[i] = true;
+                        bBallTowardsGoal[i] = true;
 
                     if (Program.game.Ball[i].vVelocity.X > 0 && BallTrackerDist[i] > 0)      // bat located behind ball
-                        bPlayerVelY[i] = true;
+                        bChaseBall[i] = true;
                     else if (Program.game.Ball[i].vVelocity.X < 0 && BallTrackerDist[i] < 0)
-                        bPlayerVelNY[i] = true;
+                        bDodgeBall[i] = true;
                 }
             }
             
@@ -318,7 +318,7 @@ namespace Pong
             {
                 if (bBallActive[i] == false)
                     continue;
-                if (bBallVelY[i] == false)
+                if (bBallTowardsGoal[i] == false)
                     continue;
 
                 
@@ -334,11 +334,11 @@ namespace Pong
                 BallID = 0;
             iDodging = BallID;      // fuck it lets just draw this all the time
 
-            if (bPlayerVelNY[BallID] == true)
+            if (bDodgeBall[BallID] == true)
             {
                 return DodgeBall(BallID, FirstPlayer, AIError[cLevel.iLevel % 25] * 1.0f, (int)(AIReaction[cLevel.iLevel % 25] * 50 * 0.1f));
             }
-            else if (bPlayerVelY[BallID] == true)
+            else if (bChaseBall[BallID] == true)
             {
                 return TrackBall(BallID, FirstPlayer, AIError[cLevel.iLevel % 25] * 3.2f, (int)(AIReaction[cLevel.iLevel % 25] * 50 * 1.0f), true);
             }
@@ -354,7 +354,7 @@ namespace Pong
         private float TrackBall(int _id, int _pid, float _error, int _reaction, bool _dir)
         {
             float FinalDirection = 0;
-            float DeltaX = 0;
+            float DeltaY = 0;
             float fSpeed = 1.0f;
             float Randomness = 0;
             float KeepDown = _error;
@@ -387,12 +387,12 @@ namespace Pong
                 // A ball in limbo makes the paddle wander to a random point within 90 pixels at
                 // random speed.
                 vBallPos.Y = ((float)Program.game.Rand.NextDouble() * 180 - 90) + vPlayPos.Y;
-                DeltaX = vBallPos.Y - vPlayPos.Y;
+                DeltaY = vBallPos.Y - vPlayPos.Y;
                 fSpeed = (float)Program.game.Rand.NextDouble();
             }
             else if (Program.game.Ball[_id].State == cBall.BALLSTATE.BS_NEW)        // move DEAD-on towards ball
             {
-                DeltaX = vBallPos.Y - vPlayPos.Y;
+                DeltaY = vBallPos.Y - vPlayPos.Y;
                 fSpeed = 0.2f;
             }
             else if (_dir == true)
@@ -401,7 +401,7 @@ namespace Pong
                 // ball moving away
                 if (vBallVel.X < 0)
                 {
-                    DeltaX = vBallPos.Y - vPlayPos.Y;
+                    DeltaY = vBallPos.Y - vPlayPos.Y;
                     // Speed grows with the gap, so a receding ball is followed lazily when near
                     // and briskly when far.
                     fSpeed = (vPlayPos.X - vBallPos.X) / (1024);
@@ -432,7 +432,7 @@ namespace Pong
                         iReactionTimer = UpdateTimer;
                     }
 
-                    DeltaX = vPredictedPos.Y - vPlayPos.Y;
+                    DeltaY = vPredictedPos.Y - vPlayPos.Y;
                 }
             }
             else
@@ -440,7 +440,7 @@ namespace Pong
                 // ball moving away
                 if (vBallVel.X > 0)
                 {
-                    DeltaX = vBallPos.Y - vPlayPos.Y;
+                    DeltaY = vBallPos.Y - vPlayPos.Y;
                     fSpeed = (vBallPos.X - vPlayPos.X) / (1024);
                 }
                 else
@@ -464,18 +464,18 @@ namespace Pong
                         iReactionTimer = UpdateTimer;
                     }
 
-                    DeltaX = vPredictedPos.Y - vPlayPos.Y;
+                    DeltaY = vPredictedPos.Y - vPlayPos.Y;
                 }
             }
 
             float fRad = 24;
             // A 24-pixel dead zone stops the paddle jittering around its target.
-            if (Math.Abs(DeltaX) < fRad)
+            if (Math.Abs(DeltaY) < fRad)
             {                
                 FinalDirection = 0;                
             }
-            else if (DeltaX > 0)            {
-                // Positive DeltaX, target below, gives a negative joystick, so negative moves the
+            else if (DeltaY > 0)            {
+                // Positive DeltaY, target below, gives a negative joystick, so negative moves the
                 // paddle down the screen.
                 FinalDirection = -fSpeed;
             }
@@ -493,7 +493,7 @@ namespace Pong
         private float DodgeBall(int _id, int _pid, float _error, int _reaction)
         {
             float FinalDirection = 0;
-            float DeltaX = 0;
+            float DeltaY = 0;
             float fSpeed = 1.0f;
             float fRand = 0;
             float KeepDown = _error;
@@ -522,15 +522,15 @@ namespace Pong
                 iReactionTimer = _reaction;
             }
 
-            DeltaX = vPredictedPos.Y - vPlayPos.Y;
+            DeltaY = vPredictedPos.Y - vPlayPos.Y;
 
             // Tighter dead zone than tracking, so a dodge settles closer to its target.
             float fRad = 9;
-            if (Math.Abs(DeltaX) < fRad)
+            if (Math.Abs(DeltaY) < fRad)
             {
                 FinalDirection = 0;
             }
-            else if (DeltaX > 0)
+            else if (DeltaY > 0)
             {
                 FinalDirection = -fSpeed;
             }

@@ -228,21 +228,19 @@ namespace Pong
                 if(Program.game.Ball[i].State != cBall.BALLSTATE.BS_INACTIVE)
                 {
                     Vector2 vAlienCentre = vPosition;
-                    // vBallCentre is overwritten below with the vector from the ball's centre to
-                    // the alien's centre.
-                    Vector2 vBallCentre = vPosition;
-                    Vector2 vDiff = Program.game.Ball[i].vPosition;
+                    Vector2 vDiff;
+                    Vector2 vBallCentre = Program.game.Ball[i].vPosition;
 
                     vAlienCentre.X += (cAlienManager.Aliens[iAlienID].iWidth>>1);
                     vAlienCentre.Y += (cAlienManager.Aliens[iAlienID].iHeight>>1);
                     // Offsets of 12 take the ball's top-left position to its centre; the 12 in the
                     // hit test is the same ball radius.
-                    vDiff.X += 12f;
-                    vDiff.Y += 12f;
+                    vBallCentre.X += 12f;
+                    vBallCentre.Y += 12f;
 
-                    vBallCentre = vAlienCentre-vDiff;
+                    vDiff = vAlienCentre-vBallCentre;
 
-                    if (12 + cAlienManager.Aliens[iAlienID].iRadius > (vBallCentre.Length())) //we have collided
+                    if (12 + cAlienManager.Aliens[iAlienID].iRadius > (vDiff.Length())) //we have collided
                     {
                         bActive = false;
                         Program.game.AlienManager.iNumActiveAliens--;

@@ -50,42 +50,42 @@ namespace Pong
                 GamePadState gamepadState = GamePad.GetState((PlayerIndex)i);
                 KeyboardState keyboardState = Keyboard.GetState();
 
-                bool bUp = false;
-                bool bDown = false;
-                bool bLeft = false;
+                bool bStart = false;
+                bool bBack = false;
+                bool bChangeTeam = false;
 
                 if (i == 0)
                 {
                     // Edge-triggered: the action fires only on the frame the key goes down, using
                     // the previous keyboard state.
                     if (keyboardState.IsKeyDown(Keys.Enter) && (OldInput2[i].IsKeyDown(Keys.Enter) == false))
-                        bUp = true;
+                        bStart = true;
 
                     if (keyboardState.IsKeyDown(Keys.Escape) && (OldInput2[i].IsKeyDown(Keys.Escape) == false))
-                        bDown = true;
+                        bBack = true;
 
                     if ((keyboardState.IsKeyDown(Keys.Left) && (OldInput2[i].IsKeyDown(Keys.Left) == false)) || (keyboardState.IsKeyDown(Keys.Right) && (OldInput2[i].IsKeyDown(Keys.Right) == false)))
-                        bLeft = true;
+                        bChangeTeam = true;
                 }
                 else
                 {
                     if (i==1)
                     {
                         if (keyboardState.IsKeyDown(Keys.E) && (OldInput2[i].IsKeyDown(Keys.E) == false))
-                            bUp = true;
+                            bStart = true;
 
                         if (keyboardState.IsKeyDown(Keys.Q) && (OldInput2[i].IsKeyDown(Keys.Q) == false))
-                            bDown = true;
+                            bBack = true;
 
                         if ((keyboardState.IsKeyDown(Keys.A) && (OldInput2[i].IsKeyDown(Keys.A) == false)) || (keyboardState.IsKeyDown(Keys.D) && (OldInput2[i].IsKeyDown(Keys.D) == false)))
-                            bLeft = true;
+                            bChangeTeam = true;
 
                     }
                 }
 
                 // Confirm on an already joined controller leaves the screen; otherwise it takes
                 // the first free seat on team 0.
-                if ((gamepadState.Buttons.A == ButtonState.Pressed && OldInput[i].Buttons.A == ButtonState.Released) || bUp)
+                if ((gamepadState.Buttons.A == ButtonState.Pressed && OldInput[i].Buttons.A == ButtonState.Released) || bStart)
                 {
                     bool bJoined = false;
 
@@ -119,7 +119,7 @@ namespace Pong
                     }
                 }
                 else
-                    if ((gamepadState.Buttons.B == ButtonState.Pressed && OldInput[i].Buttons.B == ButtonState.Released) || bDown)
+                    if ((gamepadState.Buttons.B == ButtonState.Pressed && OldInput[i].Buttons.B == ButtonState.Released) || bBack)
                     {
                         int iFound = -1;
 
@@ -157,7 +157,7 @@ namespace Pong
                             (gamepadState.DPad.Right == ButtonState.Pressed && OldInput[i].DPad.Right == ButtonState.Released) ||
                             (gamepadState.ThumbSticks.Left.X < 0.0f && Math.Abs(OldInput[i].ThumbSticks.Left.X) < 0.001f) ||
                             (gamepadState.ThumbSticks.Left.X > 0.0f && Math.Abs(OldInput[i].ThumbSticks.Left.X) < 0.001f) ||
-                            bLeft)
+                            bChangeTeam)
                         {
                             for (int p = 0; p < 4; p++)
                             {

@@ -11,7 +11,7 @@ namespace Pong
     //====================================================================================================
     // Team class
     // 
-    // Purpose: To represent a Team of cPlayerPaddles.
+    // Purpose: To represent a Team of cPlayer bats.
     //====================================================================================================
     public class cTeam
     {
